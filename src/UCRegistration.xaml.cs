@@ -1,0 +1,327 @@
+/*
+ * Gives the add-in's registration panel its behaviour: the user picks a list CSV, then copies a
+ * subscribe link for it or moves addresses from shared drop files into or out of that CSV. The
+ * chosen file's name ties everything together: it is embedded in the link, and drop-file lines are
+ * matched against it in their third '#'-separated field. Both drop files live in a "List Leaker"
+ * folder under the roaming application-data directory and are rewritten without the consumed
+ * lines. Every action except Browse first requires a chosen path.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+
+using System.IO;
+using System.Windows.Forms;
+using Outlook = Microsoft.Office.Interop.Outlook;
+
+namespace ListLeaker
+{
+    public partial class UCRegistration : System.Windows.Controls.UserControl
+    {
+        public UCRegistration()
+        {
+            InitializeComponent();
+        }
+        /// <summary>
+        /// A COM object is created from a fixed class id and cast with 'as', so this field is null
+        /// if the object is not an Outlook.Application.
+        /// </summary>
+        Outlook.Application olApplication = Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("0006F03A-0000-0000-C000-000000000046"))) as Outlook.Application;
+        public Form FormsWindow { get; set; }
+
+        /// <summary>
+        /// Assigned on each Generate click before the first account is read.
+        /// </summary>
+        Outlook.Accounts accounts;
+
+        /// <summary>
+        /// Fills the read-only path box, which the other handlers require to be non-blank.
+        /// </summary>
+        private void btnFileBrowse_Click(object sender, RoutedEventArgs e)
+        {
+            OpenFileDialog openFileDialog1 = new OpenFileDialog();
+            openFileDialog1.Filter = "File(*.csv)|*.csv";
+            openFileDialog1.Title = "Open CSV File";
+            if (openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                tbfilepath.Text = openFileDialog1.FileName;
+            }
+        }
+
+        /// <summary>
+        /// Builds a mailto link to the first mail account and puts it on the clipboard as both HTML
+        /// and plain text.
+        /// </summary>
+        private void btnGenerate_Click(object sender, RoutedEventArgs e)
+        {
+            if (string.IsNullOrWhiteSpace(tbfilepath.Text))
+            {
+                System.Windows.MessageBox.Show("Please select the email message file!", "Info");
+                return;
+            }
+
+            try
+            {
+                // Outlook collections are 1-based, so accounts[1] below is the first configured
+                // account; any COM failure falls to the catch.
+                accounts = this.olApplication.Session.Accounts;
+
+                // Uses the clipboard HTML layout: {0} fills both SourceURL and href, and {1} is
+                // the visible link text.
+                var hyperlinkFormat = "Version:0.9\r\nStartHTML:<<<<<<<1\r\nEndHTML:<<<<<<<2\r\nStartFragment:<<<<<<<3\r\nEndFragment:<<<<<<<4\r\nSourceURL: {0}\r\n<html>\r\n<body>\r\n<!--StartFragment-->\r\n<a href='{0}'>{1}</a>\r\n<!--EndFragment-->\r\n</body>\r\n</html>";
+                // For a chosen file "news.csv" the target becomes "mailto:" plus the account
+                // address plus "?subject=subscribe#news.csv".
+                var hyperlink = string.Format(hyperlinkFormat, "mailto:" + accounts[1].SmtpAddress + "?subject=subscribe#" + Path.GetFileName(tbfilepath.Text), "Subscribe");
+
+                System.Windows.Forms.DataObject dataObject = new System.Windows.Forms.DataObject();
+                dataObject.SetText(hyperlink, System.Windows.Forms.TextDataFormat.Html);
+                dataObject.SetText("Subscribe");
+                // Passing true keeps the data on the clipboard after the add-in exits.
+                System.Windows.Clipboard.SetDataObject(dataObject, true);
+
+                System.Windows.Forms.MessageBox.Show("HyperLink is copied to Clipboard!");
+            }
+            catch (Exception)
+            {
+                System.Windows.Forms.MessageBox.Show("Something went wrong!");
+            }
+        }
+
+
+        private void btnLoadNewSubscriptions_Click(object sender, RoutedEventArgs e)
+        {
+            if (string.IsNullOrWhiteSpace(tbfilepath.Text))
+            {
+                System.Windows.MessageBox.Show("Please select the email message file!", "Info");
+                return;
+            }
+
+            LoadSubscriptions();
+        }
+
+        /// <summary>
+        /// Moves addresses whose drop-file line names the chosen CSV into that CSV and removes
+        /// those lines from Subscribe.csv; nothing happens, not even a message, while Subscribe.csv
+        /// is empty.
+        /// </summary>
+        private void LoadSubscriptions()
+        {
+            var localAppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            Directory.CreateDirectory(Path.Combine(localAppData, "List Leaker"));
+
+            var dropboxFolderPath = Path.Combine(localAppData, "List Leaker", "Subscribe.csv");
+
+            // Append mode creates the file if it is missing, so the FileInfo length read below
+            // does not fail.
+            using (FileStream fs = new FileStream(dropboxFolderPath, FileMode.Append, FileAccess.Write)) { }
+
+            string dropcsvname = Path.GetFileName(tbfilepath.Text);
+
+            List<string> newsubscriber = new List<string>();
+            List<string> listofstr = new List<string>();
+
+            long length = new System.IO.FileInfo(dropboxFolderPath).Length;
+            if (length != 0)
+            {
+                using (StreamReader reader = new StreamReader(dropboxFolderPath))
+                {
+                    string line;
+                    while ((line = reader.ReadLine()) != null)
+                    {
+                        // Each line must hold at least two '#', or index 2 throws; for
+                        // "addr#x#news.csv" with news.csv chosen, "addr" is collected and the line
+                        // is not kept.
+                        if (line.Split(new[] { '#' })[2].Contains(dropcsvname))
+                            newsubscriber.Add(line.Split(new[] { '#' })[0]);
+                        else
+                            listofstr.Add(line);
+                    }
+                }
+
+                // Overwrites Subscribe.csv with only the lines for other lists.
+                using (StreamWriter writer = new StreamWriter(dropboxFolderPath, false))
+                {
+                    foreach (var y in listofstr)
+                    {
+                        writer.WriteLine(y);
+                    }
+                }
+
+                // The column count comes from the first line's comma-separated headers.
+                int cnt = 1;
+                using (StreamReader readertxtfile = new StreamReader(tbfilepath.Text))
+                {
+                    //read headers
+                    var firstline = readertxtfile.ReadLine();
+                    var headercount = firstline.Split(',');
+                    cnt = headercount.Count();
+                }
+
+                // Duplicates are judged against the text read before appending, as a
+                // case-sensitive substring anywhere in the file.
+                var textbodyreader = System.IO.File.ReadAllText(tbfilepath.Text);
+                int cntt = 0;
+
+
+                using (FileStream fs = new FileStream(tbfilepath.Text, FileMode.Append, FileAccess.Write))
+                using (StreamWriter writer = new StreamWriter(fs))
+                {
+                    foreach (var temp in newsubscriber)
+                    {
+                        if (!textbodyreader.Contains(temp))
+                        {
+                            cntt++;
+                            var sss = temp;
+
+                            // Pads each new row to the header width: with three headers, "addr" is
+                            // written as "addr,,".
+                            if (cnt > 1)
+                            {
+                                for (int i = 1; i < cnt; i++)
+                                    sss = sss + ",";
+                            }
+
+                            writer.WriteLine(sss);
+                        }
+                    }
+                }
+
+                if (cntt > 0)
+                {
+                    System.Windows.Forms.MessageBox.Show(string.Format("{0} new subscriber(s) were added to {1}", cntt, dropcsvname));
+                    return;
+                }
+                else
+                {
+                    System.Windows.Forms.MessageBox.Show(string.Format("No new subscribers were found!"));
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Same flow as loading, against Unsubscribe.csv, but it rewrites the chosen CSV without
+        /// the matching rows.
+        /// </summary>
+        private void btnRemoveUnsubscribers_Click(object sender, RoutedEventArgs e)
+        {
+            if (string.IsNullOrWhiteSpace(tbfilepath.Text))
+            {
+                System.Windows.MessageBox.Show("Please select the email message file!", "Info");
+                return;
+            }
+
+            var localAppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            Directory.CreateDirectory(Path.Combine(localAppData, "List Leaker"));
+            var dropboxFolderPath = Path.Combine(localAppData, "List Leaker", "Unsubscribe.csv");
+
+            using (FileStream fs = new FileStream(dropboxFolderPath, FileMode.Append, FileAccess.Write)) { }
+
+            string dropcsvname = Path.GetFileName(tbfilepath.Text);
+
+            List<string> removeusers = new List<string>();
+            List<string> listofstr = new List<string>();
+            List<string> listofstruser = new List<string>();
+
+            long length = new System.IO.FileInfo(dropboxFolderPath).Length;
+            // As with loading, an empty drop file ends the click silently.
+            if (length != 0)
+            {
+                using (StreamReader reader = new StreamReader(dropboxFolderPath))
+                {
+                    string line;
+                    while ((line = reader.ReadLine()) != null)
+                    {
+                        // Lines with '#' take precedence; lines with neither '#' nor '-' go to
+                        // neither list and vanish when the file is rewritten.
+                        if (line.Contains("#"))
+                        {
+                            if (line.Split(new[] { '#' })[2].Contains(dropcsvname))
+                                removeusers.Add(line.Split(new[] { '#' })[0]);
+                            else
+                                listofstr.Add(line);
+                        }
+                        else if (line.Contains("-"))
+                        {
+                            // With '-' as separator the address is the first field, so it must not
+                            // itself contain '-'.
+                            if (line.Split(new[] { '-' })[2].Contains(dropcsvname))
+                                removeusers.Add(line.Split(new[] { '-' })[0]);
+                            else
+                                listofstr.Add(line);
+                        }
+                    }
+                }
+
+                using (StreamWriter writer = new StreamWriter(dropboxFolderPath, false))
+                {
+                    foreach (var y in listofstr)
+                    {
+                        writer.WriteLine(y);
+                    }
+                }
+
+                int cntt = 0;
+
+                using (StreamReader reader = new StreamReader(tbfilepath.Text))
+                {
+                    string line;
+                    while ((line = reader.ReadLine()) != null)
+                    {
+                        // A row is dropped when its lower-cased text contains any collected
+                        // address, so partial matches also remove rows and cntt counts rows, not
+                        // addresses.
+                        bool tempcheckvalue = true;
+
+                        foreach (var v in removeusers)
+                        {
+                            if (line.ToLower().Contains(v.ToLower()))
+                            {
+                                tempcheckvalue = false;
+                                cntt++;
+                                break;
+                            }
+                        }
+
+                        if (tempcheckvalue)
+                        {
+                            listofstruser.Add(line);
+                        }
+                    }
+                }
+
+                using (StreamWriter writer = new StreamWriter(dropboxFolderPath, false))
+                {
+                    foreach (var y in listofstr)
+                    {
+                        writer.WriteLine(y);
+                    }
+                }
+
+                // The chosen CSV is replaced by the kept rows, header included unless it contains
+                // a collected address.
+                using (StreamWriter writer = new StreamWriter(tbfilepath.Text, false))
+                {
+                    foreach (var y in listofstruser)
+                    {
+                        writer.WriteLine(y);
+                    }
+                }
+
+                if (cntt > 0)
+                {
+                    System.Windows.Forms.MessageBox.Show(string.Format("{0} email(s) were removed from {1}", cntt, dropcsvname));
+                    return;
+                }
+                else
+                {
+                    System.Windows.Forms.MessageBox.Show(string.Format("No new emails were removed!"));
+                    return;
+                }
+            }
+        }
+    }
+}
