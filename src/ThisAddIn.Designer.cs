@@ -5,8 +5,30 @@ namespace ListLeaker
 {
     [System.Diagnostics.DebuggerNonUserCode]
     [System.CodeDom.Compiler.GeneratedCode("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "16.0.0.0")]
+    public sealed partial class ThisAddIn : Microsoft.Office.Tools.Outlook.OutlookAddInBase
+    {
+        internal Microsoft.Office.Interop.Outlook.Application Application;
+
+        public ThisAddIn(Microsoft.Office.Tools.Outlook.Factory factory, System.IServiceProvider serviceProvider) :
+                base(factory, serviceProvider, "AddIn", "ThisAddIn")
+        {
+            Globals.Factory = factory;
+        }
+
+        protected override void Initialize()
+        {
+            base.Initialize();
+            this.Application = this.GetHostItem<Microsoft.Office.Interop.Outlook.Application>(typeof(Microsoft.Office.Interop.Outlook.Application), "Application");
+            Globals.ThisAddIn = this;
+        }
+    }
+
+    [System.Diagnostics.DebuggerNonUserCode]
+    [System.CodeDom.Compiler.GeneratedCode("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "16.0.0.0")]
     internal sealed partial class Globals
     {
+        private static ThisAddIn _ThisAddIn;
+
         private static Microsoft.Office.Tools.Outlook.Factory _factory;
 
         private static ThisRibbonCollection _ThisRibbonCollection;
