@@ -224,8 +224,10 @@ namespace ListLeaker
 
                 if (string.IsNullOrEmpty(username) || string.IsNullOrEmpty(password))
                 {
-                    var dlgRegisterShortener = new ScheduleSend.UI.DlgRegisterShortener();
-                    dialogResult = dlgRegisterShortener.ShowDialog();
+                    using (var dlgRegisterShortener = new ScheduleSend.UI.DlgRegisterShortener())
+                    {
+                        dialogResult = dlgRegisterShortener.ShowDialog();
+                    }
 
                     if (dialogResult != System.Windows.Forms.DialogResult.OK)
                     {
@@ -233,9 +235,10 @@ namespace ListLeaker
                     }
                 }
            
-                var shortenerForm = new ScheduleSend.UI.DlgUrlShortener();
-     
-                dialogResult = shortenerForm.ShowDialog();
+                using (var shortenerForm = new ScheduleSend.UI.DlgUrlShortener())
+                {
+                    dialogResult = shortenerForm.ShowDialog();
+                }
             }
             catch (System.Exception ex)
             {

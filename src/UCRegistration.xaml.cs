@@ -73,8 +73,8 @@ namespace ListLeaker
                 // the visible link text.
                 var hyperlinkFormat = "Version:0.9\r\nStartHTML:<<<<<<<1\r\nEndHTML:<<<<<<<2\r\nStartFragment:<<<<<<<3\r\nEndFragment:<<<<<<<4\r\nSourceURL: {0}\r\n<html>\r\n<body>\r\n<!--StartFragment-->\r\n<a href='{0}'>{1}</a>\r\n<!--EndFragment-->\r\n</body>\r\n</html>";
                 // For a chosen file "news.csv" the target becomes "mailto:" plus the account
-                // address plus "?subject=subscribe#news.csv".
-                var hyperlink = string.Format(hyperlinkFormat, "mailto:" + accounts[1].SmtpAddress + "?subject=subscribe#" + Path.GetFileName(tbfilepath.Text), "Subscribe");
+                // address plus "?subject=subscribe%23news.csv", so the subject is "subscribe#news.csv".
+                var hyperlink = string.Format(hyperlinkFormat, "mailto:" + accounts[1].SmtpAddress + "?subject=" + Uri.EscapeDataString("subscribe#" + Path.GetFileName(tbfilepath.Text)), "Subscribe");
 
                 System.Windows.Forms.DataObject dataObject = new System.Windows.Forms.DataObject();
                 dataObject.SetText(hyperlink, System.Windows.Forms.TextDataFormat.Html);
@@ -133,20 +133,11 @@ namespace ListLeaker
                     {
                         // Each line must hold at least two '#', or index 2 throws; for
                         // "addr#x#news.csv" with news.csv chosen, "addr" is collected and the line
-                        // is not kept.
-                        if (line.Split(new[] { '#' })[2].Contains(dropcsvname))
+                        // is not kept; a line for "oldnews.csv" is kept.
+                        if (line.Split(new[] { '#' })[2].Trim().Equals(dropcsvname, StringComparison.OrdinalIgnoreCase))
                             newsubscriber.Add(line.Split(new[] { '#' })[0]);
                         else
                             listofstr.Add(line);
-                    }
-                }
-
-                // Overwrites Subscribe.csv with only the lines for other lists.
-                using (StreamWriter writer = new StreamWriter(dropboxFolderPath, false))
-                {
-                    foreach (var y in listofstr)
-                    {
-                        writer.WriteLine(y);
                     }
                 }
 
@@ -156,12 +147,12 @@ namespace ListLeaker
                 {
                     //read headers
                     var firstline = readertxtfile.ReadLine();
-                    var headercount = firstline.Split(',');
+                    var headercount = (firstline ?? string.Empty).Split(',');
                     cnt = headercount.Count();
                 }
 
                 // Duplicates are judged against the text read before appending, as a
-                // case-sensitive substring anywhere in the file.
+                // case-sensitive match of a whole comma-separated field.
                 var textbodyreader = System.IO.File.ReadAllText(tbfilepath.Text);
                 int cntt = 0;
 
@@ -171,10 +162,14 @@ namespace ListLeaker
                 {
                     foreach (var temp in newsubscriber)
                     {
-                        if (!textbodyreader.Contains(temp))
+                        if (!textbodyreader.Split(new[] { '\r', '\n', ',' }).Any(field => field.Trim().Trim('"') == temp))
                         {
                             cntt++;
                             var sss = temp;
+
+                            // The first new row starts on a line of its own.
+                            if (cntt == 1 && textbodyreader.Length > 0 && !textbodyreader.EndsWith("\n"))
+                                writer.WriteLine();
 
                             // Pads each new row to the header width: with three headers, "addr" is
                             // written as "addr,,".
@@ -186,6 +181,16 @@ namespace ListLeaker
 
                             writer.WriteLine(sss);
                         }
+                    }
+                }
+
+                // Overwrites Subscribe.csv with only the lines for other lists, once the chosen CSV
+                // holds the new subscribers.
+                using (StreamWriter writer = new StreamWriter(dropboxFolderPath, false))
+                {
+                    foreach (var y in listofstr)
+                    {
+                        writer.WriteLine(y);
                     }
                 }
 
@@ -239,7 +244,7 @@ namespace ListLeaker
                         // neither list and vanish when the file is rewritten.
                         if (line.Contains("#"))
                         {
-                            if (line.Split(new[] { '#' })[2].Contains(dropcsvname))
+                            if (line.Split(new[] { '#' })[2].Trim().Equals(dropcsvname, StringComparison.OrdinalIgnoreCase))
                                 removeusers.Add(line.Split(new[] { '#' })[0]);
                             else
                                 listofstr.Add(line);
@@ -248,19 +253,11 @@ namespace ListLeaker
                         {
                             // With '-' as separator the address is the first field, so it must not
                             // itself contain '-'.
-                            if (line.Split(new[] { '-' })[2].Contains(dropcsvname))
+                            if (line.Split(new[] { '-' })[2].Trim().Equals(dropcsvname, StringComparison.OrdinalIgnoreCase))
                                 removeusers.Add(line.Split(new[] { '-' })[0]);
                             else
                                 listofstr.Add(line);
                         }
-                    }
-                }
-
-                using (StreamWriter writer = new StreamWriter(dropboxFolderPath, false))
-                {
-                    foreach (var y in listofstr)
-                    {
-                        writer.WriteLine(y);
                     }
                 }
 
@@ -271,14 +268,13 @@ namespace ListLeaker
                     string line;
                     while ((line = reader.ReadLine()) != null)
                     {
-                        // A row is dropped when its lower-cased text contains any collected
-                        // address, so partial matches also remove rows and cntt counts rows, not
-                        // addresses.
+                        // A row is dropped when one of its comma-separated fields is, ignoring
+                        // case, a collected non-blank address; cntt counts rows, not addresses.
                         bool tempcheckvalue = true;
 
                         foreach (var v in removeusers)
                         {
-                            if (line.ToLower().Contains(v.ToLower()))
+                            if (v.Trim().Length > 0 && line.ToLower().Split(',').Any(field => field.Trim().Trim('"') == v.Trim().ToLower()))
                             {
                                 tempcheckvalue = false;
                                 cntt++;
@@ -293,6 +289,16 @@ namespace ListLeaker
                     }
                 }
 
+                // The chosen CSV is replaced by the kept rows, header included unless a field of it
+                // is a collected address; Unsubscribe.csv is rewritten only after that.
+                using (StreamWriter writer = new StreamWriter(tbfilepath.Text, false))
+                {
+                    foreach (var y in listofstruser)
+                    {
+                        writer.WriteLine(y);
+                    }
+                }
+
                 using (StreamWriter writer = new StreamWriter(dropboxFolderPath, false))
                 {
                     foreach (var y in listofstr)
@@ -301,11 +307,9 @@ namespace ListLeaker
                     }
                 }
 
-                // The chosen CSV is replaced by the kept rows, header included unless it contains
-                // a collected address.
-                using (StreamWriter writer = new StreamWriter(tbfilepath.Text, false))
+                using (StreamWriter writer = new StreamWriter(dropboxFolderPath, false))
                 {
-                    foreach (var y in listofstruser)
+                    foreach (var y in listofstr)
                     {
                         writer.WriteLine(y);
                     }
