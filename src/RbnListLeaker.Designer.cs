@@ -154,7 +154,6 @@ namespace ListLeaker
         internal Microsoft.Office.Tools.Ribbon.RibbonMenu menu1;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton btnSMTPTexting;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton btnShortenUrl;
-        public object RegistryHelpercre { get; private set; }
 
         private void btnAddCSV_Click(object sender, Microsoft.Office.Tools.Ribbon.RibbonControlEventArgs e)
         {
@@ -237,7 +236,7 @@ namespace ListLeaker
            
                 using (var shortenerForm = new ScheduleSend.UI.DlgUrlShortener())
                 {
-                    dialogResult = shortenerForm.ShowDialog();
+                    shortenerForm.ShowDialog();
                 }
             }
             catch (System.Exception ex)
