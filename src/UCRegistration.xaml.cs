@@ -109,24 +109,24 @@ namespace ListLeaker
         /// </summary>
         private void LoadSubscriptions()
         {
-            var localAppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            Directory.CreateDirectory(Path.Combine(localAppData, "List Leaker"));
+            var appData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            Directory.CreateDirectory(Path.Combine(appData, "List Leaker"));
 
-            var dropboxFolderPath = Path.Combine(localAppData, "List Leaker", "Subscribe.csv");
+            var dropFilePath = Path.Combine(appData, "List Leaker", "Subscribe.csv");
 
             // Append mode creates the file if it is missing, so the FileInfo length read below
             // does not fail.
-            using (FileStream fs = new FileStream(dropboxFolderPath, FileMode.Append, FileAccess.Write)) { }
+            using (FileStream fs = new FileStream(dropFilePath, FileMode.Append, FileAccess.Write)) { }
 
             string dropcsvname = Path.GetFileName(tbfilepath.Text);
 
-            List<string> newsubscriber = new List<string>();
-            List<string> listofstr = new List<string>();
+            List<string> newSubscribers = new List<string>();
+            List<string> otherLines = new List<string>();
 
-            long length = new System.IO.FileInfo(dropboxFolderPath).Length;
+            long length = new System.IO.FileInfo(dropFilePath).Length;
             if (length != 0)
             {
-                using (StreamReader reader = new StreamReader(dropboxFolderPath))
+                using (StreamReader reader = new StreamReader(dropFilePath))
                 {
                     string line;
                     while ((line = reader.ReadLine()) != null)
@@ -135,73 +135,73 @@ namespace ListLeaker
                         // "addr#x#news.csv" with news.csv chosen, "addr" is collected and the line
                         // is not kept; a line for "oldnews.csv" is kept.
                         if (line.Split(new[] { '#' })[2].Trim().Equals(dropcsvname, StringComparison.OrdinalIgnoreCase))
-                            newsubscriber.Add(line.Split(new[] { '#' })[0]);
+                            newSubscribers.Add(line.Split(new[] { '#' })[0]);
                         else
-                            listofstr.Add(line);
+                            otherLines.Add(line);
                     }
                 }
 
                 // The column count comes from the first line's comma-separated headers.
-                int cnt = 1;
-                using (StreamReader readertxtfile = new StreamReader(tbfilepath.Text))
+                int columnCount = 1;
+                using (StreamReader csvReader = new StreamReader(tbfilepath.Text))
                 {
                     //read headers
-                    var firstline = readertxtfile.ReadLine();
-                    var headercount = (firstline ?? string.Empty).Split(',');
-                    cnt = headercount.Count();
+                    var firstline = csvReader.ReadLine();
+                    var headers = (firstline ?? string.Empty).Split(',');
+                    columnCount = headers.Count();
                 }
 
                 // Duplicates are judged against the text read before appending, as a
                 // case-sensitive match of a whole comma-separated field.
-                var textbodyreader = System.IO.File.ReadAllText(tbfilepath.Text);
-                int cntt = 0;
+                var csvText = System.IO.File.ReadAllText(tbfilepath.Text);
+                int addedCount = 0;
 
 
                 using (FileStream fs = new FileStream(tbfilepath.Text, FileMode.Append, FileAccess.Write))
                 using (StreamWriter writer = new StreamWriter(fs))
                 {
-                    foreach (var temp in newsubscriber)
+                    foreach (var subscriber in newSubscribers)
                     {
-                        if (!textbodyreader.Split(new[] { '\r', '\n', ',' }).Any(field => field.Trim().Trim('"') == temp))
+                        if (!csvText.Split(new[] { '\r', '\n', ',' }).Any(field => field.Trim().Trim('"') == subscriber))
                         {
-                            cntt++;
-                            var sss = temp;
+                            addedCount++;
+                            var row = subscriber;
 
                             // The first new row starts on a line of its own.
-                            if (cntt == 1 && textbodyreader.Length > 0 && !textbodyreader.EndsWith("\n"))
+                            if (addedCount == 1 && csvText.Length > 0 && !csvText.EndsWith("\n"))
                                 writer.WriteLine();
 
                             // Pads each new row to the header width: with three headers, "addr" is
                             // written as "addr,,".
-                            if (cnt > 1)
+                            if (columnCount > 1)
                             {
-                                for (int i = 1; i < cnt; i++)
-                                    sss = sss + ",";
+                                for (int i = 1; i < columnCount; i++)
+                                    row = row + ",";
                             }
 
-                            writer.WriteLine(sss);
+                            writer.WriteLine(row);
                         }
                     }
                 }
 
                 // Overwrites Subscribe.csv with only the lines for other lists, once the chosen CSV
                 // holds the new subscribers.
-                using (StreamWriter writer = new StreamWriter(dropboxFolderPath, false))
+                using (StreamWriter writer = new StreamWriter(dropFilePath, false))
                 {
-                    foreach (var y in listofstr)
+                    foreach (var line in otherLines)
                     {
-                        writer.WriteLine(y);
+                        writer.WriteLine(line);
                     }
                 }
 
-                if (cntt > 0)
+                if (addedCount > 0)
                 {
-                    System.Windows.Forms.MessageBox.Show(string.Format("{0} new subscriber(s) were added to {1}", cntt, dropcsvname));
+                    System.Windows.Forms.MessageBox.Show(string.Format("{0} new subscriber(s) were added to {1}", addedCount, dropcsvname));
                     return;
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(string.Format("No new subscribers were found!"));
+                    System.Windows.Forms.MessageBox.Show("No new subscribers were found!");
                     return;
                 }
             }
@@ -219,23 +219,23 @@ namespace ListLeaker
                 return;
             }
 
-            var localAppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            Directory.CreateDirectory(Path.Combine(localAppData, "List Leaker"));
-            var dropboxFolderPath = Path.Combine(localAppData, "List Leaker", "Unsubscribe.csv");
+            var appData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            Directory.CreateDirectory(Path.Combine(appData, "List Leaker"));
+            var dropFilePath = Path.Combine(appData, "List Leaker", "Unsubscribe.csv");
 
-            using (FileStream fs = new FileStream(dropboxFolderPath, FileMode.Append, FileAccess.Write)) { }
+            using (FileStream fs = new FileStream(dropFilePath, FileMode.Append, FileAccess.Write)) { }
 
             string dropcsvname = Path.GetFileName(tbfilepath.Text);
 
             List<string> removeusers = new List<string>();
-            List<string> listofstr = new List<string>();
-            List<string> listofstruser = new List<string>();
+            List<string> otherLines = new List<string>();
+            List<string> keptRows = new List<string>();
 
-            long length = new System.IO.FileInfo(dropboxFolderPath).Length;
+            long length = new System.IO.FileInfo(dropFilePath).Length;
             // As with loading, an empty drop file ends the click silently.
             if (length != 0)
             {
-                using (StreamReader reader = new StreamReader(dropboxFolderPath))
+                using (StreamReader reader = new StreamReader(dropFilePath))
                 {
                     string line;
                     while ((line = reader.ReadLine()) != null)
@@ -247,7 +247,7 @@ namespace ListLeaker
                             if (line.Split(new[] { '#' })[2].Trim().Equals(dropcsvname, StringComparison.OrdinalIgnoreCase))
                                 removeusers.Add(line.Split(new[] { '#' })[0]);
                             else
-                                listofstr.Add(line);
+                                otherLines.Add(line);
                         }
                         else if (line.Contains("-"))
                         {
@@ -256,12 +256,12 @@ namespace ListLeaker
                             if (line.Split(new[] { '-' })[2].Trim().Equals(dropcsvname, StringComparison.OrdinalIgnoreCase))
                                 removeusers.Add(line.Split(new[] { '-' })[0]);
                             else
-                                listofstr.Add(line);
+                                otherLines.Add(line);
                         }
                     }
                 }
 
-                int cntt = 0;
+                int removedCount = 0;
 
                 using (StreamReader reader = new StreamReader(tbfilepath.Text))
                 {
@@ -269,22 +269,22 @@ namespace ListLeaker
                     while ((line = reader.ReadLine()) != null)
                     {
                         // A row is dropped when one of its comma-separated fields is, ignoring
-                        // case, a collected non-blank address; cntt counts rows, not addresses.
-                        bool tempcheckvalue = true;
+                        // case, a collected non-blank address; removedCount counts rows, not addresses.
+                        bool keepRow = true;
 
-                        foreach (var v in removeusers)
+                        foreach (var address in removeusers)
                         {
-                            if (v.Trim().Length > 0 && line.ToLower().Split(',').Any(field => field.Trim().Trim('"') == v.Trim().ToLower()))
+                            if (address.Trim().Length > 0 && line.ToLower().Split(',').Any(field => field.Trim().Trim('"') == address.Trim().ToLower()))
                             {
-                                tempcheckvalue = false;
-                                cntt++;
+                                keepRow = false;
+                                removedCount++;
                                 break;
                             }
                         }
 
-                        if (tempcheckvalue)
+                        if (keepRow)
                         {
-                            listofstruser.Add(line);
+                            keptRows.Add(line);
                         }
                     }
                 }
@@ -293,36 +293,36 @@ namespace ListLeaker
                 // is a collected address; Unsubscribe.csv is rewritten only after that.
                 using (StreamWriter writer = new StreamWriter(tbfilepath.Text, false))
                 {
-                    foreach (var y in listofstruser)
+                    foreach (var line in keptRows)
                     {
-                        writer.WriteLine(y);
+                        writer.WriteLine(line);
                     }
                 }
 
-                using (StreamWriter writer = new StreamWriter(dropboxFolderPath, false))
+                using (StreamWriter writer = new StreamWriter(dropFilePath, false))
                 {
-                    foreach (var y in listofstr)
+                    foreach (var line in otherLines)
                     {
-                        writer.WriteLine(y);
+                        writer.WriteLine(line);
                     }
                 }
 
-                using (StreamWriter writer = new StreamWriter(dropboxFolderPath, false))
+                using (StreamWriter writer = new StreamWriter(dropFilePath, false))
                 {
-                    foreach (var y in listofstr)
+                    foreach (var line in otherLines)
                     {
-                        writer.WriteLine(y);
+                        writer.WriteLine(line);
                     }
                 }
 
-                if (cntt > 0)
+                if (removedCount > 0)
                 {
-                    System.Windows.Forms.MessageBox.Show(string.Format("{0} email(s) were removed from {1}", cntt, dropcsvname));
+                    System.Windows.Forms.MessageBox.Show(string.Format("{0} email(s) were removed from {1}", removedCount, dropcsvname));
                     return;
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(string.Format("No new emails were removed!"));
+                    System.Windows.Forms.MessageBox.Show("No new emails were removed!");
                     return;
                 }
             }
