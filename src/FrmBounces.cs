@@ -68,7 +68,7 @@ namespace ListLeaker
             if (bounced.Count == 0)
                 return "No bounced emails were found!";
 
-            // As Remove Unsubscribers does, a row goes when its lower-cased text contains a bounced address.
+            // A row goes when its lower-cased text contains a bounced address.
             var rows = File.ReadAllLines(csvPath);
             var kept = rows.Where(row => !bounced.Any(address => row.ToLower().Contains(address))).ToList();
             File.WriteAllLines(csvPath, kept);
